@@ -286,7 +286,7 @@ public static class Scenes
 		GameObject car = Make("CarPrefab" + (i + 1), (Transform)null, typeof(Rigidbody), typeof(ConstantForce), typeof(CarController), typeof(CarUserControl), typeof(CarAudio), typeof(AudioSource));
 		car.GetComponent<Rigidbody>().mass = 1000 + 100 * i;
 		car.GetComponent<CarAudio>().engineClip = new AudioClip("Engine", 2);
-		Make("Controller", car, typeof(Collider));
+		Make("Controller", car, typeof(Collider), typeof(GroundSensor));
 		Make("Roof", car, typeof(HitController), typeof(Collider));
 		Body(Make("Model", car), i);
 		return Inactive(car);

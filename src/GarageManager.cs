@@ -179,14 +179,14 @@ public class GarageManager : MonoBehaviour
 			break;
 		}
 		
-		// The ends of the list hide the arrow that would go past them. At index 4 only left stays,
-		// and at index 0 only right stays.
+		// The ends of the list hide the arrow that would go past them. Left raises the index, so at
+		// index 4 only right stays, and at index 0 only left stays.
 		if(childIndex == 4){
-			leftButton.gameObject.SetActive(true);
-			rightButton.gameObject.SetActive(false);
-		}else if(childIndex == 0){
 			leftButton.gameObject.SetActive(false);
 			rightButton.gameObject.SetActive(true);
+		}else if(childIndex == 0){
+			leftButton.gameObject.SetActive(true);
+			rightButton.gameObject.SetActive(false);
 		}else{
 			leftButton.gameObject.SetActive(true);
 			rightButton.gameObject.SetActive(true);
@@ -915,7 +915,7 @@ public class GarageManager : MonoBehaviour
 	}
 	
 	public void Back(){
-		Application.LoadLevel(string.Empty);
+		Application.LoadLevel("Menu");
 		SM.PlaySound(0);
 	}
 	

@@ -12,7 +12,8 @@ public class HitController : MonoBehaviour
 
 	/// <summary>
 	/// Ground contact ends the run through the camera's QuestionController, while a checkpoint is
-	/// recorded once and then destroyed so it cannot fire again.
+	/// recorded once and then destroyed so it cannot fire again. The finish wins the level, and a
+	/// coin or a power pickup pays the car once and is destroyed.
 	/// </summary>
 	void OnTriggerEnter(Collider other)
 	{
@@ -26,6 +27,20 @@ public class HitController : MonoBehaviour
 		else if(other.gameObject.tag == "CheckPoint")
 		{
 			carObject.GetComponent<CarUserControl>().SetCheckPoint();
+			Destroy(other.gameObject);
+		}
+		else if(other.gameObject.tag == "Finish")
+		{
+			carObject.GetComponent<CarUserControl>().WinGame();
+		}
+		else if(other.gameObject.tag == "Coin")
+		{
+			carObject.GetComponent<CarUserControl>().EarnCoin(1);
+			Destroy(other.gameObject);
+		}
+		else if(other.gameObject.tag == "Power")
+		{
+			carObject.GetComponent<CarUserControl>().PowerUp(20);
 			Destroy(other.gameObject);
 		}
 	}
