@@ -264,7 +264,6 @@ namespace UnityEngine
 		public Transform parent
 		{
 			get { return parentTransform; }
-			set { SetParent(value); }
 		}
 
 		public int childCount
@@ -423,11 +422,6 @@ namespace UnityEngine
 			this.b = b;
 			this.a = a;
 		}
-
-		public override string ToString()
-		{
-			return string.Format("RGBA({0:F2}, {1:F2}, {2:F2}, {3:F2})", r, g, b, a);
-		}
 	}
 
 	public class YieldInstruction
@@ -457,11 +451,6 @@ namespace UnityEngine
 		public static float deltaTime
 		{
 			get { return fixedDeltaTime * timeScale; }
-		}
-
-		public static float time
-		{
-			get { return scaledTime; }
 		}
 	}
 
@@ -506,12 +495,9 @@ namespace UnityEngine
 
 	public static class Debug
 	{
+		// The game's own log is kept quiet; errors go to standard error, as Unity's console shows them.
 		public static void Log(object message)
 		{
-			if (Engine.log != null)
-			{
-				Engine.log.WriteLine(message);
-			}
 		}
 
 		public static void LogError(object message)
