@@ -61,6 +61,11 @@ public static class Scenes
 		return go;
 	}
 
+	static GameObject Root(string name, params Type[] types)
+	{
+		return Make(name, (Transform)null, types);
+	}
+
 	static GameObject Make(string name, GameObject parent, params Type[] types)
 	{
 		return Make(name, parent == null ? null : parent.transform, types);
@@ -112,7 +117,7 @@ public static class Scenes
 
 	static GameObject Thing(string name, string tag, float z)
 	{
-		GameObject go = Make(name, (Transform)null, typeof(Collider));
+		GameObject go = Root(name, typeof(Collider));
 		go.tag = tag;
 		go.transform.position = new Vector3(0, 0, z);
 		return go;
@@ -120,26 +125,26 @@ public static class Scenes
 
 	static void Splash()
 	{
-		GameObject splash = Make("Splash", (Transform)null, typeof(Splash), typeof(Animator), typeof(AudioSource));
+		GameObject splash = Root("Splash", typeof(Splash), typeof(Animator), typeof(AudioSource));
 		splash.GetComponent<Splash>().Bubble = new AudioClip("Bubble", 0.2f);
 		splash.GetComponent<AudioSource>().clip = splash.GetComponent<Splash>().Bubble;
 	}
 
 	static void Common()
 	{
-		GameObject sm = Make("SM", (Transform)null, typeof(SoundAndMusic), typeof(SoundManager), typeof(AudioSource));
+		GameObject sm = Root("SM", typeof(SoundAndMusic), typeof(SoundManager), typeof(AudioSource));
 		sm.GetComponent<SoundAndMusic>().isPersistant = true;
 		sm.GetComponent<SoundManager>().sounds = Clips(0.5f, "Click", "CheckPoint", "Coin", "Crash", "Lose", "Right", "Win", "Wrong", "Jump");
 		Make("MusicManager", sm, typeof(MusicManager), typeof(AudioSource)).GetComponent<MusicManager>().sounds = Clips(90, "Music1", "Music2", "Music3");
 		Make("OtherSounds", sm, typeof(OtherSounds), typeof(AudioSource)).GetComponent<OtherSounds>().sounds = Clips(0.3f, "Tap");
-		Make("GAv3", (Transform)null, typeof(GoogleAnalyticsV3));
-		Inactive(Make("Overlay", Make("Mask", (Transform)null, typeof(MaskController))));
+		Root("GAv3", typeof(GoogleAnalyticsV3));
+		Inactive(Make("Overlay", Root("Mask", typeof(MaskController))));
 	}
 
 	static void Menu()
 	{
-		MenuController menu = Make("MenuController", (Transform)null, typeof(MenuController)).GetComponent<MenuController>();
-		GameObject canvas = Make("Canvas", (Transform)null);
+		MenuController menu = Root("MenuController", typeof(MenuController)).GetComponent<MenuController>();
+		GameObject canvas = Root("Canvas");
 		menu.soundButton = Button("SoundButton", canvas, menu.ChangeSoundSetting).gameObject;
 		Make("Off", menu.soundButton);
 		menu.musicButton = Button("MusicButton", canvas, menu.ChangeMusicSetting).gameObject;
@@ -147,7 +152,7 @@ public static class Scenes
 		menu.cars = new GameObject[5];
 		for (int i = 0; i < 5; i++)
 		{
-			menu.cars[i] = Inactive(Make("MenuCar" + (i + 1), (Transform)null));
+			menu.cars[i] = Inactive(Root("MenuCar" + (i + 1)));
 		}
 		Button("Play", canvas, () => menu.OpenScene("LevelScene"));
 		Button("Garage", canvas, () => menu.OpenScene("Garage"));
@@ -155,8 +160,8 @@ public static class Scenes
 
 	static void LevelScene()
 	{
-		LevelSceneController levels = Make("LevelSceneController", (Transform)null, typeof(LevelSceneController)).GetComponent<LevelSceneController>();
-		GameObject canvas = Make("Canvas", (Transform)null);
+		LevelSceneController levels = Root("LevelSceneController", typeof(LevelSceneController)).GetComponent<LevelSceneController>();
+		GameObject canvas = Root("Canvas");
 		levels.innerPanel = Make("InnerPanel", canvas, typeof(RectTransform)).transform;
 		for (int n = 1; n <= 15; n++)
 		{
@@ -203,11 +208,11 @@ public static class Scenes
 
 	static void Garage()
 	{
-		GameObject canvas = Make("Canvas", (Transform)null);
+		GameObject canvas = Root("Canvas");
 		Make("Lock", canvas);
-		GarageManager garage = Make("GarageManager", (Transform)null, typeof(GarageManager)).GetComponent<GarageManager>();
+		GarageManager garage = Root("GarageManager", typeof(GarageManager)).GetComponent<GarageManager>();
 		garage.zValues = new float[] { 0, -10, -20, -30, -40 };
-		garage.allPlatforms = Make("Platforms", (Transform)null);
+		garage.allPlatforms = Root("Platforms");
 		garage.colors = new Color[15];
 		for (int i = 0; i < 5; i++)
 		{
@@ -283,7 +288,7 @@ public static class Scenes
 	/// <summary>A car prefab, inactive until SceneManager instantiates it.</summary>
 	static GameObject CarPrefab(int i)
 	{
-		GameObject car = Make("CarPrefab" + (i + 1), (Transform)null, typeof(Rigidbody), typeof(ConstantForce), typeof(CarController), typeof(CarUserControl), typeof(CarAudio), typeof(AudioSource));
+		GameObject car = Root("CarPrefab" + (i + 1), typeof(Rigidbody), typeof(ConstantForce), typeof(CarController), typeof(CarUserControl), typeof(CarAudio), typeof(AudioSource));
 		car.GetComponent<Rigidbody>().mass = 1000 + 100 * i;
 		car.GetComponent<CarAudio>().engineClip = new AudioClip("Engine", 2);
 		Make("Controller", car, typeof(Collider), typeof(GroundSensor));
@@ -294,12 +299,12 @@ public static class Scenes
 
 	static void Level(int n)
 	{
-		SceneManager manager = Make("SceneManager", (Transform)null, typeof(SceneManager)).GetComponent<SceneManager>();
-		manager.spawnPoint = Make("SpawnPoint", (Transform)null).transform;
+		SceneManager manager = Root("SceneManager", typeof(SceneManager)).GetComponent<SceneManager>();
+		manager.spawnPoint = Root("SpawnPoint").transform;
 		manager.spawnPoint.position = new Vector3(0, 1, 0);
 		// Level 1 leaves its time unset.
 		manager.timer = n == 1 ? 0 : 30;
-		manager.coinParent = Make("Coins", (Transform)null).transform;
+		manager.coinParent = Root("Coins").transform;
 		for (int k = 1; k <= 3; k++)
 		{
 			Thing("Coin" + k, "Coin", 20 * k).transform.SetParent(manager.coinParent);
@@ -310,7 +315,7 @@ public static class Scenes
 			manager.Cars[i] = CarPrefab(i);
 		}
 
-		GameObject canvas = Make("Canvas", (Transform)null);
+		GameObject canvas = Root("Canvas");
 		Picture("PowerBar", canvas);
 		Label("TimerText", canvas);
 		Label("DistanceText", canvas);
@@ -362,7 +367,7 @@ public static class Scenes
 		Button("LoseMenu", defeat, manager.ReturnToMenu);
 		Inactive(defeat);
 
-		GameObject camera = Make("Camera", (Transform)null, typeof(Camera), typeof(SmoothFollow), typeof(QuestionController));
+		GameObject camera = Root("Camera", typeof(Camera), typeof(SmoothFollow), typeof(QuestionController));
 		camera.tag = "MainCamera";
 		camera.transform.position = new Vector3(10, 5, 0);
 		camera.GetComponent<QuestionController>().questionPanel = questions;
@@ -376,7 +381,7 @@ public static class Scenes
 		rocks.ref1.position = new Vector3(0, 4, 60);
 		rocks.ref2 = Thing("RockBottom", "Untagged", 60).transform;
 		rocks.speed = 2;
-		GameObject block = Make("JumpBlock", (Transform)null, typeof(Rigidbody), typeof(JumpBlock));
+		GameObject block = Root("JumpBlock", typeof(Rigidbody), typeof(JumpBlock));
 		block.transform.position = new Vector3(0, 0, 70);
 		block.GetComponent<Rigidbody>().mass = 100;
 		block.GetComponent<JumpBlock>().power = 5000;

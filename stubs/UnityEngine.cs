@@ -54,6 +54,12 @@ namespace UnityEngine
 			return base.GetHashCode();
 		}
 
+		/// <summary>The GameObject that o is or belongs to.</summary>
+		internal static GameObject Owner(Object o)
+		{
+			return (o as Component)?.gameObject ?? (GameObject)o;
+		}
+
 		internal Object Clone()
 		{
 			return (Object)MemberwiseClone();
@@ -71,7 +77,7 @@ namespace UnityEngine
 
 		public static void DontDestroyOnLoad(Object o)
 		{
-			((o as Component)?.gameObject ?? (GameObject)o).kept = true;
+			Owner(o).kept = true;
 		}
 
 		public static T Instantiate<T>(T original) where T : Object
@@ -82,7 +88,7 @@ namespace UnityEngine
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
 		{
 			Object copy = Engine.Instantiate(original);
-			Transform t = ((copy as Component)?.gameObject ?? (GameObject)copy).transform;
+			Transform t = Owner(copy).transform;
 			t.position = position;
 			t.rotation = rotation;
 			return copy;

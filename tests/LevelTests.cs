@@ -10,6 +10,12 @@ public class LevelTests : Play
 		get { return Find("Car").GetComponent<Rigidbody>(); }
 	}
 
+	/// <summary>The value Text of a victory panel row (Time, Flips, Reward).</summary>
+	static string Row(string name)
+	{
+		return Find(name).transform.GetChild(1).GetComponent<Text>().text;
+	}
+
 	static bool Star(int s)
 	{
 		return Find("Result").transform.GetChild(s).GetChild(0).gameObject.activeSelf;
@@ -198,9 +204,9 @@ public class LevelTests : Play
 		Assert.True(Shown("VictoryPanel"));
 		Assert.Equal(0, Time.timeScale);
 		Assert.Equal(new[] { true, true, true }, new[] { Star(1), Star(2), Star(3) });
-		Assert.Equal("SÜRE: 00:19", Find("Time").transform.GetChild(1).GetComponent<Text>().text);
-		Assert.Equal("TAKLA: 0", Find("Flips").transform.GetChild(1).GetComponent<Text>().text);
-		Assert.Equal("ALTIN: 90", Find("Reward").transform.GetChild(1).GetComponent<Text>().text);
+		Assert.Equal("SÜRE: 00:19", Row("Time"));
+		Assert.Equal("TAKLA: 0", Row("Flips"));
+		Assert.Equal("ALTIN: 90", Row("Reward"));
 		Assert.Equal(new[] { 90, 3, 1 }, new[] { PlayerPrefs.GetInt("Coin"), PlayerPrefs.GetInt("Level1"), PlayerPrefs.GetInt("Level") });
 	}
 
@@ -212,7 +218,7 @@ public class LevelTests : Play
 		PlayerPrefs.SetInt("Coin", 5);
 		Open(level);
 		Do("touch Roof Finish", "wait 0.02");
-		Assert.Equal("ALTIN: " + reward, Find("Reward").transform.GetChild(1).GetComponent<Text>().text);
+		Assert.Equal("ALTIN: " + reward, Row("Reward"));
 		Assert.Equal(new[] { reward + 5, number, 2 }, new[] { PlayerPrefs.GetInt("Coin"), PlayerPrefs.GetInt("Level"), PlayerPrefs.GetInt(level) });
 	}
 
@@ -227,7 +233,7 @@ public class LevelTests : Play
 		Do("leave Roof Ground", "wait 20", "touch Roof Finish", "wait 0.02");
 
 		Assert.Equal(new[] { false, false, false }, new[] { Star(1), Star(2), Star(3) });
-		Assert.Equal("ALTIN: 40", Find("Reward").transform.GetChild(1).GetComponent<Text>().text);
+		Assert.Equal("ALTIN: 40", Row("Reward"));
 		Assert.Equal(new[] { 0, 5 }, new[] { PlayerPrefs.GetInt("Level1"), PlayerPrefs.GetInt("Level") });
 	}
 
