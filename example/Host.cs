@@ -194,7 +194,7 @@ public static class Host
 			}
 			else if (c is AudioSource audio && audio.clip != null)
 			{
-				line.Append(" audio=").Append(audio.clip.name).Append(audio.isPlaying ? " playing" : " stopped").Append(audio.mute ? " muted" : "");
+				line.Append(" audio=").Append(audio.clip.name).Append(audio.volume == 1 ? "" : " volume=" + audio.volume.ToString("F2", CultureInfo.InvariantCulture)).Append(audio.isPlaying ? " playing" : " stopped").Append(audio.mute ? " muted" : "");
 			}
 			else if (c is Animator animator && animator.lastTrigger != null)
 			{

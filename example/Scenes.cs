@@ -274,6 +274,12 @@ public static class Scenes
 		garage.leftButton = Button("LeftButton", canvas, garage.LeftButtonClick).gameObject;
 		garage.rightButton = Button("RightButton", canvas, garage.RightButtonClick).gameObject;
 		Button("Back", canvas, garage.Back);
+		Button("Play", canvas, () => garage.OpenScene("LevelScene"));
+		GarageMovement slider = Root("Slider", typeof(GarageMovement)).GetComponent<GarageMovement>();
+		slider.middlePos = new Vector3(0, 0, 5);
+		slider.lastPos = new Vector3(0, 0, 10);
+		slider.speed = 5;
+		slider.movementIndex = 2;
 	}
 
 	/// <summary>Upgrade table p (1 speed, 2 flip, 3 grip) of car i: values rising by level, then prices.</summary>
@@ -388,5 +394,11 @@ public static class Scenes
 		block.GetComponent<JumpBlock>().powerDown = 2;
 		Make("JumpTrigger", block, typeof(JumpTrigger), typeof(Collider));
 		Thing("Wind", "Untagged", 80).AddComponent<WindEffector>().power = 4000;
+		WindEffector forward = Thing("WindForward", "Untagged", 85).AddComponent<WindEffector>();
+		forward.power = 4000;
+		forward.isPowerUp = true;
+		WindEffector up = Thing("WindUp", "Untagged", 90).AddComponent<WindEffector>();
+		up.power = 4000;
+		up.jump = true;
 	}
 }

@@ -714,8 +714,14 @@ namespace UnityEngine.UI
 	public class Image : Behaviour
 	{
 		public Sprite sprite;
-		public float fillAmount = 1;
+		float fill = 1;
 		public Color color = new Color(1, 1, 1);
+
+		public float fillAmount
+		{
+			get { return fill; }
+			set { fill = Mathf.Clamp(value, 0, 1); }
+		}
 	}
 
 	public class Selectable : Behaviour

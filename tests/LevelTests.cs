@@ -288,14 +288,12 @@ public class LevelTests : Play
 	}
 
 	[Theory]
-	[InlineData(true, false, 0, 4)]
-	[InlineData(false, true, 4, 0)]
-	public void LevelObjects_WindPushesForwardOrUp(bool isPowerUp, bool jump, float up, float forward)
+	[InlineData("WindForward", 0, 4)]
+	[InlineData("WindUp", 4, 0)]
+	public void LevelObjects_TheOtherWindZonesPushForwardOrUp(string zone, float up, float forward)
 	{
 		Open("Level1");
-		Find("Wind").GetComponent<WindEffector>().isPowerUp = isPowerUp;
-		Find("Wind").GetComponent<WindEffector>().jump = jump;
-		Do("touch Controller Wind", "wait 1.04");
+		Do("touch Controller " + zone, "wait 1.04");
 		Assert.Equal(up, Body.velocity.y, 1);
 		Assert.Equal(forward, Body.velocity.z, 1);
 	}
