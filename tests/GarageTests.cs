@@ -137,12 +137,7 @@ public class GarageTests : Play
 	[Fact]
 	public void Leave_BackReturnsToTheMenu_PlayOpensTheLevelListBehindTheMask()
 	{
-		Open("Garage");
-		Do("click Play", "wait 0.1");
-		Assert.True(Shown("Overlay"));
-		Assert.Equal("Garage", Application.loadedLevelName);
-		Do("wait 0.12");
-		Assert.Equal("LevelScene", Application.loadedLevelName);
+		OpensBehindTheMask("Garage", "Play", 0.2, "LevelScene");
 
 		Open("Garage");
 		Do("click Back", "wait 0.02");

@@ -90,13 +90,7 @@ public class LevelListTests : Play
 	[Fact]
 	public void OpenLevel_LoadsItBehindTheMaskAfterASecond_AndBackOpensTheMenu()
 	{
-		Open("LevelScene");
-		Do("click Level1");
-		Assert.True(Shown("Overlay"));
-		Do("wait 0.98");
-		Assert.Equal("LevelScene", Application.loadedLevelName);
-		Do("wait 0.04");
-		Assert.Equal("Level1", Application.loadedLevelName);
+		OpensBehindTheMask("LevelScene", "Level1", 1, "Level1");
 
 		Open("LevelScene");
 		Do("click Back", "wait 1.02");

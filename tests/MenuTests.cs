@@ -84,13 +84,6 @@ public class MenuTests : Play
 	[Fact]
 	public void OpenScreen_ShowsTheMaskAndLoadsAfterEightTenths()
 	{
-		Open("Menu");
-		Do("click Garage");
-		Assert.True(Shown("Overlay"));
-
-		Do("wait 0.78");
-		Assert.Equal("Menu", Application.loadedLevelName);
-		Do("wait 0.04");
-		Assert.Equal("Garage", Application.loadedLevelName);
+		OpensBehindTheMask("Menu", "Garage", 0.8, "Garage");
 	}
 }

@@ -32,6 +32,21 @@ public abstract class Play
 		Do("wait 0.02");
 	}
 
+	/// <summary>
+	/// Clicks a button that opens a scene behind the mask: the overlay shows at once, and the load
+	/// comes within a frame after the delay, not before.
+	/// </summary>
+	protected void OpensBehindTheMask(string scene, string button, double delay, string next)
+	{
+		Open(scene);
+		Do("click " + button);
+		Assert.True(Shown("Overlay"));
+		Do("wait " + (delay - 0.02));
+		Assert.Equal(scene, Application.loadedLevelName);
+		Do("wait 0.04");
+		Assert.Equal(next, Application.loadedLevelName);
+	}
+
 	public void Do(params string[] commands)
 	{
 		foreach (string command in commands)
