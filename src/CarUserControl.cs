@@ -272,7 +272,9 @@ public class CarUserControl : MonoBehaviour
 			SM.PlaySound(8);
 			carRigidbody.AddForce(0, 250000, 200000);
 			canJump = false;
-			jumpTimerImage.fillAmount = 1;
+			if (jumpTimerImage != null) {
+				jumpTimerImage.fillAmount = 1;
+			}
 
 		}
 
@@ -398,7 +400,9 @@ public class CarUserControl : MonoBehaviour
 		// is allowed again.
 		if (!canJump) {
 			jumpTimer += Time.deltaTime;
-			jumpTimerImage.fillAmount = (jumpTime - jumpTimer) / jumpTime;
+			if (jumpTimerImage != null) {
+				jumpTimerImage.fillAmount = (jumpTime - jumpTimer) / jumpTime;
+			}
 
 
 			if (jumpTimer >= jumpTime) {
@@ -545,7 +549,7 @@ public class CarUserControl : MonoBehaviour
 			GetComponent<ConstantForce>().relativeTorque = new Vector3(1000f, 0, 0); 
 		}
 
-		if (!BackFlipFlag && !ForwardFlipFlag) {
+		if (!BackFlipFlag && !ForwardFlipFlag && !Input.GetKey(KeyCode.Q) && !Input.GetKey(KeyCode.E)) {
 			GetComponent<ConstantForce>().relativeTorque = new Vector3(0, 0, 0); 
 		}
 	

@@ -708,14 +708,14 @@ public class GarageManager : MonoBehaviour
 			}
 			break;
 			case 2:
-				childObj.GetChild(0).GetComponent<Image>().sprite = Resources.Load<Sprite>("Store/Car"+(childIndex+1)+"/U1/u1");
-				childObj.GetChild(2).GetComponent<Image>().sprite = Resources.Load<Sprite>("Store/Car"+(childIndex+1)+"/U1/u2");
-				childObj.GetChild(4).GetComponent<Image>().sprite = Resources.Load<Sprite>("Store/Car"+(childIndex+1)+"/U1/u3");
+				childObj.GetChild(0).GetComponent<Image>().sprite = Resources.Load<Sprite>("Store/Car"+(childIndex+1)+"/U1/u0");
+				childObj.GetChild(2).GetComponent<Image>().sprite = Resources.Load<Sprite>("Store/Car"+(childIndex+1)+"/U1/u1");
+				childObj.GetChild(4).GetComponent<Image>().sprite = Resources.Load<Sprite>("Store/Car"+(childIndex+1)+"/U1/u2");
 			break;
 			case 3:
-				childObj.GetChild(0).GetComponent<Image>().sprite = Resources.Load<Sprite>("Store/Car"+(childIndex+1)+"/U2/u1");
-				childObj.GetChild(2).GetComponent<Image>().sprite = Resources.Load<Sprite>("Store/Car"+(childIndex+1)+"/U2/u2");
-				childObj.GetChild(4).GetComponent<Image>().sprite = Resources.Load<Sprite>("Store/Car"+(childIndex+1)+"/U2/u3");
+				childObj.GetChild(0).GetComponent<Image>().sprite = Resources.Load<Sprite>("Store/Car"+(childIndex+1)+"/U2/u0");
+				childObj.GetChild(2).GetComponent<Image>().sprite = Resources.Load<Sprite>("Store/Car"+(childIndex+1)+"/U2/u1");
+				childObj.GetChild(4).GetComponent<Image>().sprite = Resources.Load<Sprite>("Store/Car"+(childIndex+1)+"/U2/u2");
 			break;
 			case 4:
 				childObj.GetChild(0).GetComponent<Image>().sprite = Resources.Load<Sprite>("Temp");

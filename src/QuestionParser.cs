@@ -31,13 +31,13 @@ public class QuestionParser : MonoBehaviour
         {
             int qType2 = 0;
             // Each item must have questionText and answer1Text to answer3Text children, or
-            // indexing returns null and InnerXml throws.
-            string qText = node["questionText"].InnerXml;
-            string answer1 = node["answer1Text"].InnerXml;
+            // indexing returns null and InnerText throws.
+            string qText = node["questionText"].InnerText;
+            string answer1 = node["answer1Text"].InnerText;
             string answer1Image = string.Empty;
-            string answer2 = node["answer2Text"].InnerXml;
+            string answer2 = node["answer2Text"].InnerText;
             string answer2Image = string.Empty;
-            string answer3 = node["answer3Text"].InnerXml;
+            string answer3 = node["answer3Text"].InnerText;
             string answer3Image = string.Empty;
 
             qList.Add(new Question(qType2, qText, answer1, answer1Image, answer2, answer2Image, answer3, answer3Image));

@@ -125,7 +125,9 @@ public class GarageTests : Play
 		Assert.Equal(1, PlayerPrefs.GetInt("Car0U1"));
 		Do("click Close");
 		Assert.True(Shown("Overview"));
-		Do("click Look2", "click PropertiesButton", "wait 0.02", "click ExtraButton", "wait 0.02");
+		Do("click Look2");
+		Assert.Equal("Store/Car1/U1/u2", Find("Option3").GetComponent<UnityEngine.UI.Image>().sprite.name);
+		Do("click PropertiesButton", "wait 0.02", "click ExtraButton", "wait 0.02");
 		Assert.True(Shown("Overview"));
 
 		Open("Level1");

@@ -100,6 +100,15 @@ public class LevelTests : Play
 	}
 
 	[Fact]
+	public void Jump_WaitsItsThreeSecondsInASceneWithoutTheTimerImage()
+	{
+		Engine.build = scene => { Scenes.Build(scene); Find("JumpTimerImage").SetActive(false); };
+		Open("Level1");
+		Do("click Jump", "wait 3.1", "click Jump", "wait 0.02");
+		Assert.Equal(10, Body.velocity.y, 3);
+	}
+
+	[Fact]
 	public void Jump_DoesNothingInTheAir()
 	{
 		Open("Level1");
