@@ -91,9 +91,6 @@ public class LevelListTests : Play
 	public void OpenLevel_LoadsItBehindTheMaskAfterASecond_AndBackOpensTheMenu()
 	{
 		OpensBehindTheMask("LevelScene", "Level1", 1, "Level1");
-
-		Open("LevelScene");
-		Do("click Back", "wait 1.02");
-		Assert.Equal("Menu", Application.loadedLevelName);
+		OpensBehindTheMask("LevelScene", "Back", 1, "Menu");
 	}
 }
