@@ -141,12 +141,10 @@ public class CarUserControl : MonoBehaviour
 		defeatPanel.SetActive(true);
 		second = timer;
 		int intTime = (int)(second * 100);
-		int intHundredths = intTime / (60 * 100);
+		int intMinutes = intTime / (60 * 100);
 		int intSeconds = (intTime % (60 * 100)) / 100;
-		int intFractions = intTime % 100;
-		int intMinutes = intHundredths / 60;
 		GameObject.Find("DefeatTimeText").GetComponent<Text>().fontSize = 23;
-		GameObject.Find("DefeatTimeText").GetComponent<Text>().text = "SÜRE: " + string.Format("{0:00}:{1:00}", intHundredths % 60, intSeconds);
+		GameObject.Find("DefeatTimeText").GetComponent<Text>().text = "SÜRE: " + string.Format("{0:00}:{1:00}", intMinutes % 60, intSeconds);
 		GameObject.Find("DefeatFlipText").GetComponent<Text>().text = "TAKLA: " + (flipB + flipF).ToString();
 		
 	}
@@ -232,13 +230,11 @@ public class CarUserControl : MonoBehaviour
 		// Truncated to whole seconds, so the result shows no fractions.
 		second = (int)timer;
 		int intTime = (int)(second * 100);
-		int intHundredths = intTime / (60 * 100);
+		int intMinutes = intTime / (60 * 100);
 		int intSeconds = (intTime % (60 * 100)) / 100;
-		int intFractions = intTime % 100;
-		int intMinutes = intHundredths / 60;
 
 		panel.GetChild(4).GetChild(1).GetComponent<Text>().fontSize = 23;
-		panel.GetChild(4).GetChild(1).GetComponent<Text>().text = "SÜRE: " + string.Format("{0:00}:{1:00}", intHundredths % 60, intSeconds);
+		panel.GetChild(4).GetChild(1).GetComponent<Text>().text = "SÜRE: " + string.Format("{0:00}:{1:00}", intMinutes % 60, intSeconds);
 		panel.GetChild(5).GetChild(1).GetComponent<Text>().text = "TAKLA: " + totalFlip.ToString();
 		panel.GetChild(6).GetChild(1).GetComponent<Text>().text = "ALTIN: " + coinCount.ToString();
 	}
@@ -418,14 +414,13 @@ public class CarUserControl : MonoBehaviour
 			timer = 0;
 		}
 		second = timer;
-		// Example: timer 125.37 gives intTime 12537, intHundredths 2 (whole minutes), intSeconds 5
+		// Example: timer 125.37 gives intTime 12537, intMinutes 2, intSeconds 5
 		// and intFractions 37, shown as "02:05:37".
 		int intTime = (int)(second * 100);
-		int intHundredths = intTime / (60 * 100);
+		int intMinutes = intTime / (60 * 100);
 		int intSeconds = (intTime % (60 * 100)) / 100;
 		int intFractions = intTime % 100;
-		int intMinutes = intHundredths / 60;
-		timerText.text = string.Format("{0:00}:{1:00}:{2:00}", intHundredths % 60, intSeconds, intFractions);
+		timerText.text = string.Format("{0:00}:{1:00}:{2:00}", intMinutes % 60, intSeconds, intFractions);
 		
 
 		// Power drains by one unit per second of physics time on top of any PowerDown calls.
