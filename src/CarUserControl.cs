@@ -498,7 +498,7 @@ public class CarUserControl : MonoBehaviour
 		}
 
 		if (!Input.GetKey(KeyCode.Q) && !Input.GetKey(KeyCode.E)) {
-			GetComponent<ConstantForce>().relativeTorque = new Vector3(0, 0, 0);
+			GetComponent<ConstantForce>().relativeTorque = Vector3.zero;
 		}
 
 		// Pinning x to 0 keeps the car on the side-scrolling plane.
@@ -545,7 +545,7 @@ public class CarUserControl : MonoBehaviour
 		}
 
 		if (!BackFlipFlag && !ForwardFlipFlag && !Input.GetKey(KeyCode.Q) && !Input.GetKey(KeyCode.E)) {
-			GetComponent<ConstantForce>().relativeTorque = new Vector3(0, 0, 0); 
+			GetComponent<ConstantForce>().relativeTorque = Vector3.zero; 
 		}
 	
 
