@@ -622,37 +622,36 @@ public class GarageManager : MonoBehaviour
 	/// owned, so a repeat click on an owned option only equips it and charges nothing.
 	/// </summary>
 	public void InnerPanelBuyEvent(int index){
-		int indexLOL = innerPanelIndex;
-		Debug.Log("Panel Index: "+indexLOL);
-		Transform childObj = extraPanel.transform.GetChild(indexLOL); // Get Inner Panel
+		Debug.Log("Panel Index: "+innerPanelIndex);
+		Transform childObj = extraPanel.transform.GetChild(innerPanelIndex); // Get Inner Panel
 		switch(index){
 			case 1:
 			  // The default option is always free to equip again.
-			  PlayerPrefs.SetInt("Car"+childIndex+"U"+(indexLOL+1),0);
+			  PlayerPrefs.SetInt("Car"+childIndex+"U"+(innerPanelIndex+1),0);
 			break;
 			case 2:
-				if(PlayerPrefs.GetInt("Car"+childIndex+"U"+(indexLOL+1)+"_1") == 1){
-					PlayerPrefs.SetInt("Car"+childIndex+"U"+(indexLOL+1),1);
+				if(PlayerPrefs.GetInt("Car"+childIndex+"U"+(innerPanelIndex+1)+"_1") == 1){
+					PlayerPrefs.SetInt("Car"+childIndex+"U"+(innerPanelIndex+1),1);
 				}else{
 					// The price comes from the option button label, which CheckInnerPanel sets to
 					// a number while the option is unowned.
 					if(playerCoin >= int.Parse(childObj.GetChild(3).GetChild(0).GetComponent<Text>().text)){
 						playerCoin = playerCoin - int.Parse(childObj.GetChild(3).GetChild(0).GetComponent<Text>().text);
 						PlayerPrefs.SetInt("Coin",playerCoin);
-						PlayerPrefs.SetInt("Car"+childIndex+"U"+(indexLOL+1),1);
-						PlayerPrefs.SetInt("Car"+childIndex+"U"+(indexLOL+1)+"_1",1);
+						PlayerPrefs.SetInt("Car"+childIndex+"U"+(innerPanelIndex+1),1);
+						PlayerPrefs.SetInt("Car"+childIndex+"U"+(innerPanelIndex+1)+"_1",1);
 					}
 				}
 			break;
 			case 3:
-				if(PlayerPrefs.GetInt("Car"+childIndex+"U"+(indexLOL+1)+"_2") == 1){
-					PlayerPrefs.SetInt("Car"+childIndex+"U"+(indexLOL+1),2);
+				if(PlayerPrefs.GetInt("Car"+childIndex+"U"+(innerPanelIndex+1)+"_2") == 1){
+					PlayerPrefs.SetInt("Car"+childIndex+"U"+(innerPanelIndex+1),2);
 				}else{
 					if(playerCoin >= int.Parse(childObj.GetChild(5).GetChild(0).GetComponent<Text>().text)){
 						playerCoin = playerCoin - int.Parse(childObj.GetChild(5).GetChild(0).GetComponent<Text>().text);
 						PlayerPrefs.SetInt("Coin",playerCoin);
-						PlayerPrefs.SetInt("Car"+childIndex+"U"+(indexLOL+1),2);
-						PlayerPrefs.SetInt("Car"+childIndex+"U"+(indexLOL+1)+"_2",1);
+						PlayerPrefs.SetInt("Car"+childIndex+"U"+(innerPanelIndex+1),2);
+						PlayerPrefs.SetInt("Car"+childIndex+"U"+(innerPanelIndex+1)+"_2",1);
 					}
 				}
 			break;
