@@ -157,7 +157,7 @@ public class LevelSceneController : MonoBehaviour
 			}
 			else
 			{
-				Transform newLockImage = Instantiate(lockImage) as Transform;
+				Transform newLockImage = Instantiate(lockImage);
 				newLockImage.SetParent(innerPanel.GetChild(i).transform);
 				newLockImage.GetComponent<RectTransform>().anchoredPosition = new Vector3(50,50);
 				newLockImage.GetComponent<RectTransform>().localScale = Vector2.one;

@@ -16,10 +16,9 @@ public class QuestionParser : MonoBehaviour
     public List<Question> GetQuestionList(string qType)
     {
         List<Question> qList = new List<Question>();
-        TextAsset xmlDoc = null;
         // Loads the TextAsset "Question" + qType from a Resources folder. If the asset is missing,
         // xmlDoc is null and reading text throws.
-        xmlDoc = (TextAsset)Resources.Load("Question" + qType);
+        TextAsset xmlDoc = (TextAsset)Resources.Load("Question" + qType);
 
         XmlDocument doc = new XmlDocument();
         // With no resolver set, external DTDs and entities are not fetched.
