@@ -88,9 +88,9 @@ public class QuestionController : MonoBehaviour
        
 
         // Questions are drawn without replacement. The pool reloads from XML once it is empty.
-        int randomVar = Random.Range(0, questionList.Count);
-        currentQuestion = questionList[randomVar];
-        questionList.RemoveAt(randomVar);
+        int randomIndex = Random.Range(0, questionList.Count);
+        currentQuestion = questionList[randomIndex];
+        questionList.RemoveAt(randomIndex);
 
         // The correct text is kept before shuffling. Clicks compare answers by text.
         trueAnswer = currentQuestion.answer1;

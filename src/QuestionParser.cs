@@ -28,7 +28,7 @@ public class QuestionParser : MonoBehaviour
         XmlNodeList nodes = doc.GetElementsByTagName("item");
         foreach (XmlNode node in nodes)
         {
-            int qType2 = 0;
+            int questionType = 0;
             // Each item must have questionText and answer1Text to answer3Text children, or
             // indexing returns null and InnerText throws.
             string qText = node["questionText"].InnerText;
@@ -39,7 +39,7 @@ public class QuestionParser : MonoBehaviour
             string answer3 = node["answer3Text"].InnerText;
             string answer3Image = string.Empty;
 
-            qList.Add(new Question(qType2, qText, answer1, answer1Image, answer2, answer2Image, answer3, answer3Image));
+            qList.Add(new Question(questionType, qText, answer1, answer1Image, answer2, answer2Image, answer3, answer3Image));
         }
 
         return qList;
